@@ -1,0 +1,104 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Keeps a pool of answers that shrinks as answers are drawn; each draw removes the returned entry.
+/// </summary>
+public class QuestionData : ScriptableObject
+{
+    private Transform        sceneManager;
+    public QuestionData.type myQuestionType;
+    private string           question;
+    private string           correctAnswer;
+    private Sprite           correctPic;
+    private AudioClip        questionAudio;
+    private AudioClip        hintAudio;
+
+    private List <string>    questionTexts = new List<string>();
+    private List <Sprite>    questionPics  = new List<Sprite>();
+
+    
+    public string Question    => question;
+    public string CorrectAnswer => correctAnswer;
+    public Sprite CorrectPic    => correctPic;
+    public AudioClip QuestionAudio
+    {
+        get { return questionAudio; }
+        set { questionAudio = value; }
+    }
+    
+    public AudioClip HintAudio
+    {
+        get { return hintAudio; }
+        set { hintAudio = value; }
+    }
+
+    public enum type
+    {
+        pix,
+        text
+    }
+
+    void Awake()
+    {
+    }
+
+    void Update()
+    {
+
+    }
+
+    public string getRandomAnswerText()
+    {
+        // Range(1, Count-1) excludes both index 0, the question text, and the last entry. For
+        // example, with 4 entries only indexes 1 and 2 can be returned.
+        string textToReturn = questionTexts[UnityEngine.Random.Range(1,questionTexts.Count-1)];
+        questionTexts.Remove(textToReturn);
+
+        return textToReturn;
+    }
+
+    public Sprite getRandomAnswerPic()
+    {
+        Sprite textToReturn = null;
+
+        // With a single picture, index 0 is used; otherwise the same bounds exclude the first and
+        // last pictures.
+        if(questionPics.Count > 1)
+            textToReturn = questionPics[UnityEngine.Random.Range(1, questionPics.Count - 1)];
+        else
+            textToReturn = questionPics[0];
+                
+        questionPics.Remove(textToReturn);
+
+        return textToReturn;
+    }
+
+    public void addData(string question, AudioClip _questionAudio, string  correctAnswer, string answer01, string answer02)
+    {
+        questionTexts.Add(question);
+        questionTexts.Add(correctAnswer);
+        questionTexts.Add(answer01);
+        questionTexts.Add(answer02);
+        QuestionAudio = _questionAudio;
+
+        this.question = question;
+        this.correctAnswer = correctAnswer;
+    }
+
+    /// <summary>
+    /// The question text goes into questionTexts, and only the pictures fill questionPics.
+    /// </summary>
+    public void addData(string question,   AudioClip _questionAudio, Sprite correctAnswerPic, Sprite answer01, Sprite answer02)
+    {
+        questionTexts.Add(question);
+        questionPics.Add(correctAnswerPic);
+        questionPics.Add(answer01);
+        questionPics.Add(answer02);
+        QuestionAudio = _questionAudio;
+
+        this.question = question;
+        this.correctPic = correctAnswerPic;
+
+    }
+}
