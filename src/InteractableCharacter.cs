@@ -27,6 +27,7 @@ public class InteractableCharacter : MonoBehaviour
 
     public void playSound(int index)
     {
+        Core.SoundManager.PlaySFX(index);
     }
 
     public void playSound()

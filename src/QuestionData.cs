@@ -50,9 +50,8 @@ public class QuestionData : ScriptableObject
 
     public string getRandomAnswerText()
     {
-        // Range(1, Count-1) excludes both index 0, the question text, and the last entry. For
-        // example, with 4 entries only indexes 1 and 2 can be returned.
-        string textToReturn = questionTexts[UnityEngine.Random.Range(1,questionTexts.Count-1)];
+        // Range(1, Count) skips index 0, the question text, and can return any answer after it.
+        string textToReturn = questionTexts[UnityEngine.Random.Range(1,questionTexts.Count)];
         questionTexts.Remove(textToReturn);
 
         return textToReturn;
@@ -62,10 +61,9 @@ public class QuestionData : ScriptableObject
     {
         Sprite textToReturn = null;
 
-        // With a single picture, index 0 is used; otherwise the same bounds exclude the first and
-        // last pictures.
+        // questionPics holds only answers, so any picture, the correct one at index 0 too, can come.
         if(questionPics.Count > 1)
-            textToReturn = questionPics[UnityEngine.Random.Range(1, questionPics.Count - 1)];
+            textToReturn = questionPics[UnityEngine.Random.Range(0, questionPics.Count)];
         else
             textToReturn = questionPics[0];
                 

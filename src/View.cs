@@ -31,6 +31,7 @@ public class View : MonoBehaviour
     public void Init()
     {
         InitImages();
+        introText.text = Core.Model.GetText(0);
         questionPanel.Init();
         DisplayStartScreen();
     }

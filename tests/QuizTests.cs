@@ -46,6 +46,7 @@ public class QuizTests
                      new[] { view.startPic.sprite, view.backGroundPic.sprite, view.loboPic.sprite });
         Assert.Equal(year.profilePics, view.avatarPix.Select(p => p.sprite));
         Assert.Equal(view.avatarPix[2].transform.position, view.avatarFrame.transform.position);
+        Assert.Equal(year.texts[0], view.introText.text);
         Assert.Equal(new[] { true, false, false, false, false }, ActiveScreens);
         Assert.False(view.loboPic.gameObject.activeSelf);
         Assert.Equal((1f, 0.8f, 0.5f), (sound.voicePlayer.volume, sound.sfxPlayer.volume, sound.musicPlayer.volume));
