@@ -62,7 +62,7 @@ public static class QuizScene
         view.questionPanel = QuestionPanel(game);
     }
 
-    static void Serialize(object target, string field, object value) =>
+    public static void Serialize(object target, string field, object value) =>
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 
     static RectTransform Make(string name, Transform parent, float x = 0, float y = 0, float width = 100, float height = 100)

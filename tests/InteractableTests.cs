@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -36,5 +37,39 @@ public class InteractableTests
         figure.setLock(false);
         figure.PlayMyAnimation();
         Assert.True(figure.GetComponent<Animation>().isPlaying);
+    }
+
+    [Fact]
+    public void ObjectSwapsImageLaterAndPlaysItsSounds()
+    {
+        QuizTests.Start(Category.AJ2);
+        var thing = new GameObject("Briefkasten");
+        thing.AddComponent<Image>();
+        var interactable = thing.AddComponent<InteractableObject>();
+        interactable.NeuesBild = new Sprite();
+        interactable.Audio = new AudioClip();
+
+        interactable.setNextImageWithDelay(1);
+        Engine.Frame(0.5f);
+        Assert.Null(thing.GetComponent<Image>().sprite);
+        Engine.Frame(0.5f);
+        Assert.Same(interactable.NeuesBild, thing.GetComponent<Image>().sprite);
+
+        interactable.playSound();
+        Assert.Same(interactable.Audio, Core.SoundManager.sfxPlayer.clip);
+        interactable.playSound(1);
+        Assert.Same(Core.Model.Database.soundData.sfxSounds[1], Core.SoundManager.sfxPlayer.clip);
+    }
+
+    [Fact]
+    public void AnimationControllerSetsAndPlaysTheChosenClip()
+    {
+        var figure = new GameObject("Figur");
+        var controller = figure.AddComponent<AnimationController>();
+        controller.animController = figure.AddComponent<Animation>();
+        controller.myAnims = new List<AnimationClip> { new AnimationClip(), new AnimationClip() };
+        controller.setAnimClip(1);
+        controller.playActualClip();
+        Assert.Equal((controller.myAnims[1], true), (controller.animController.clip, controller.animController.isPlaying));
     }
 }
