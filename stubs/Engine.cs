@@ -143,7 +143,7 @@ namespace UnityEngine
     /// <summary>The host's side of the stand-in: its clock, the frame and the scenes it registers.</summary>
     public static class Engine
     {
-        public static float time;
+        static float time;
         public static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
@@ -165,7 +165,7 @@ namespace UnityEngine
             }
         }
 
-        public static void Load(int sceneBuildIndex)
+        internal static void Load(int sceneBuildIndex)
         {
             objects.ToList().ForEach(Object.Destroy);
             started.Clear();
