@@ -114,7 +114,7 @@ public class MasterClass : MonoBehaviour
     {
         // The new question is instantiated before the old one is destroyed, then centred on the
         // canvas.
-        RectTransform newQuestion = (RectTransform)Instantiate(questionPrefab, canvas.transform);
+        RectTransform newQuestion = Instantiate(questionPrefab, canvas.transform);
         killCurrentQuestion();
         currentQuestion = newQuestion;
         newQuestion.transform.position = canvas.transform.position;

@@ -155,7 +155,7 @@ public class View : MonoBehaviour
     {
         // Float division gives a fraction, e.g. 3 of 10 fills 0.3. A zero MaxQuestions yields
         // Infinity or NaN instead of throwing.
-        progressBar.fillAmount = ((float)Core.Model.QuestionCounter / (float)Core.Model.MaxQuestions);
+        progressBar.fillAmount = ((float)Core.Model.QuestionCounter / Core.Model.MaxQuestions);
         progressText.text = Core.Model.QuestionCounter + "/" + Core.Model.MaxQuestions;
     }
     public void UpdateScoreText()
