@@ -59,17 +59,17 @@ public class QuestionData : ScriptableObject
 
     public Sprite getRandomAnswerPic()
     {
-        Sprite textToReturn = null;
+        Sprite picToReturn = null;
 
         // questionPics holds only answers, so any picture, the correct one at index 0 too, can come.
         if(questionPics.Count > 1)
-            textToReturn = questionPics[UnityEngine.Random.Range(0, questionPics.Count)];
+            picToReturn = questionPics[UnityEngine.Random.Range(0, questionPics.Count)];
         else
-            textToReturn = questionPics[0];
+            picToReturn = questionPics[0];
                 
-        questionPics.Remove(textToReturn);
+        questionPics.Remove(picToReturn);
 
-        return textToReturn;
+        return picToReturn;
     }
 
     public void addData(string question, AudioClip _questionAudio, string  correctAnswer, string answer01, string answer02)
